@@ -5,16 +5,10 @@ using CoreScripts.DataManagement.GameUtilitiesManagement.ShopManagement;
 using CoreScripts.DataManagement.ResourcesManagement;
 using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.WidgetsUi;
 using CoreScripts.SoundManagement;
-using GameBundles;
-using GameLogicScripts.GameDataManagement.CommonGameUi.PlayerControllerOverlayUi;
 using GameLogicScripts.GameDataManagement.CommonGameUi.UiHelpScripts;
-using GameLogicScripts.GlobalWorldManagement.GlobalEntities.GlobalNpc;
 using GameLogicScripts.GlobalWorldManagement.GlobalEntities.GlobalPlayer;
 using GameLogicScripts.GlobalWorldManagement.GlobalEntities.GlobalPlayer.GlobalPlayerControllerComponents.PlayerLocationManagement.RealtyManagement;
-using GameLogicScripts.GlobalWorldManagement.LevelManagement.LevelsTemplates;
 using GameLogicScripts.GlobalWorldManagement.LevelManagement.LocationsManagers;
-using GameLogicScripts.GlobalWorldManagement.PhysicsLayersManagement.RaycastManagement;
-using GameLogicScripts.GlobalWorldManagement.Utils;
 using UnityEngine;
 
 namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi {

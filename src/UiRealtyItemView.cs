@@ -148,6 +148,7 @@ namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi {
                 // The quest is ended before the travel, so GoToHouse runs with no current quest.
                 GlobalWorldController.Instance.EntityManager.PlayerController.CurrentLocationManager.PlayerQuestManager.EndCurrentQuest();
                 RealtyHouseController.GoToHouse();
+                UpdatePriceView();
             }
         }
     }

@@ -1,19 +1,12 @@
 using CoreScripts.DataManagement.ResourcesManagement.ConcreteResourcesManagers;
-using CoreScripts.DataManagement.UnityPrefsManagement;
 using CoreScripts.DataManagement.WorldData;
 using CoreScripts.DataManagement.WorldData.SerializationData;
-using CoreScripts.DataManagement.WorldData.SerializationData.MetaGameData;
-using CoreScripts.DataManagement.WorldData.SerializationData.PlayerCloths;
 using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.WidgetsUi;
 using CoreScripts.SoundManagement;
-using GameBundles;
-using GameLogicScripts.GameDataManagement.CommonGameUi.PlayerControllerOverlayUi;
 using GameLogicScripts.GameDataManagement.CommonGameUi.UiHelpScripts;
 using GameLogicScripts.GlobalWorldManagement.GlobalEntities.GlobalPlayer.GlobalPlayerControllerComponents.PlayerLocationManagement.RealtyManagement;
 using GameLogicScripts.GlobalWorldManagement;
-using GameLogicScripts.GlobalWorldManagement.LevelManagement.LevelsTemplates;
 using GameLogicScripts.GlobalWorldManagement.LevelManagement.LocationsManagers;
-using GameLogicScripts.GlobalWorldManagement.PhysicsLayersManagement.RaycastManagement;
 using ThirdParty.EndlessScroll;
 using UnityEngine;
 
