@@ -27,7 +27,8 @@ while (true) {
         } else if (go.GetComponent<UIPanel>() != null) {
             Console.WriteLine(go.name);
         } else if (widget != null && widget.enabled) {
-            Console.WriteLine($"    {go.name}: {(widget as UILabel)?.text ?? (widget as UISprite)?.spriteName}");
+            var text = (widget as UILabel)?.text ?? (widget as UISprite)?.spriteName;
+            Console.WriteLine($"    {go.name}{(text == null ? "" : ": " + text)}");
         }
     }
     Console.Write("> ");
