@@ -198,8 +198,9 @@ namespace UnityEngine {
 
         public static void Advance(float seconds) {
             var end = _now + seconds + 0.0001f;
-            while (Waiting.Count > 0 && Waiting.Min(w => w.at) <= end) {
+            while (Waiting.Count > 0) {
                 var due = Waiting.OrderBy(w => w.at).First();
+                if (due.at > end) break;
                 Waiting.Remove(due);
                 _now = due.at;
                 Resume(due.owner, due.routine);
