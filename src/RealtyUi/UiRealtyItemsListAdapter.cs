@@ -26,9 +26,7 @@ namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi.RealtyUi 
         /// click handler is registered only in that step.
         /// </summary>
         public override Transform CreateViewHolder(UIScrollView scrollView, GameObject root) {
-            var viewHolderName = "RealtyItemView";
-            
-            var viewHolder = AssetResourcesManager.AddChildFromReference(root, viewHolderName);
+            var viewHolder = AssetResourcesManager.AddChildFromReference(root, "RealtyItemView");
             viewHolder.GetComponent<UiRealtyItemView>().Initialize();
             return viewHolder.transform;
         }
