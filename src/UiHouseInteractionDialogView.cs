@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using CoreScripts.DataManagement.GameUtilitiesManagement.ShopManagement;
 using CoreScripts.DataManagement.ResourcesManagement;
+using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers;
 using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.WidgetsUi;
 using CoreScripts.SoundManagement;
 using GameLogicScripts.GameDataManagement.CommonGameUi.UiHelpScripts;
@@ -17,7 +18,7 @@ namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi {
     /// chosen action as a string key through OnWindowClosedAction, only after the hide animation
     /// has played.
     /// </summary>
-    public class UiHouseInteractionDialogView : CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.UiBaseDialogView {
+    public class UiHouseInteractionDialogView : UiBaseDialogView {
 
         [SerializeField]
         private UISprite _houseIconSprite;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers;
 using UnityEngine;
 
 namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi {
@@ -7,7 +8,7 @@ namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi {
     /// Asks whether to leave the running quest. Reports "leave_work" or "close" through
     /// OnWindowClosedAction, then closes.
     /// </summary>
-    public class UiLeavingWorkDialogView : CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.UiBaseDialogView {
+    public class UiLeavingWorkDialogView : UiBaseDialogView {
         [SerializeField]
         private GameObject _closingBackground;
 

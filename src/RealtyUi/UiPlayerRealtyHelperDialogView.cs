@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using CoreScripts.DataManagement.GameUtilitiesManagement.ShopManagement;
+using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers;
 using CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.WidgetsUi;
 using GameLogicScripts.GlobalWorldManagement.LevelManagement.GameplayManagement;
 using UnityEngine;
@@ -10,7 +11,7 @@ namespace GameLogicScripts.GameDataManagement.CommonGameUi.PlayerPdaUi.RealtyUi 
     /// Dialog that spends hard currency on house chores. A button is shown only while its chore can
     /// still be done.
     /// </summary>
-    public class UiPlayerRealtyHelperDialogView : CoreScripts.DisplayManagement.UiManagement.UiBaseControllers.UiBaseDialogView {
+    public class UiPlayerRealtyHelperDialogView : UiBaseDialogView {
         [SerializeField]
         private GameObject _closingBackground;
 
